@@ -34,10 +34,11 @@ public class UIPanelCredit : UIPanel {
 
     /// <summary>
     /// Kills the tween without running its completion, so closing early never triggers
-    /// CheckAndClose.
+    /// CheckAndClose, and cancels a scroll still waiting for its Delay.
     /// </summary>
     public override void ClosePanel() {
         base.ClosePanel();
+        CancelInvoke("StartScroll");
         if (_playingTweener != null) {
             _playingTweener.Kill(false);
         }
@@ -48,8 +49,7 @@ public class UIPanelCredit : UIPanel {
 
         OpenPanel();
         ScrollTextArea.localPosition = new Vector3(0, ScrollFrom, 0);
-        // Scrolling starts only after Delay seconds. If the panel closes during that wait, the
-        // Invoke still fires.
+        // Scrolling starts only after Delay seconds; ClosePanel cancels it during that wait.
         Invoke("StartScroll", Delay);
 
     }

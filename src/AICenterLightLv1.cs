@@ -1,0 +1,2 @@
+public class AICenterLightLv1 : AbilityItem {
+}

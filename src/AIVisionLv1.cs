@@ -1,0 +1,2 @@
+public class AIVisionLv1 : AbilityItem {
+}

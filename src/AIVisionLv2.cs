@@ -1,0 +1,2 @@
+public class AIVisionLv2 : AbilityItem {
+}

@@ -1,0 +1,2 @@
+public class AbilityBackLightDamageLv1 : Ability {
+}

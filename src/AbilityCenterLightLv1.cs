@@ -1,0 +1,2 @@
+public class AbilityCenterLightLv1 : Ability {
+}

@@ -1,0 +1,2 @@
+public class AbilityDefenseBallLv1 : Ability {
+}

@@ -1,0 +1,2 @@
+public class AbilityDefenseBallLv2 : Ability {
+}

@@ -1,0 +1,2 @@
+public class AbilityFlareShockLv1 : Ability {
+}

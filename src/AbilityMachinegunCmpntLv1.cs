@@ -1,0 +1,2 @@
+public class AbilityMachinegunCmpntLv1 : Ability {
+}

@@ -1,0 +1,2 @@
+public class AbilityMaxHPLv1 : Ability {
+}

@@ -1,0 +1,2 @@
+public class AbilityMaxHPLv2 : Ability {
+}

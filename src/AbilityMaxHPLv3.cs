@@ -1,0 +1,2 @@
+public class AbilityMaxHPLv3 : Ability {
+}

@@ -1,0 +1,2 @@
+public class AbilityMilkLv1 : Ability {
+}

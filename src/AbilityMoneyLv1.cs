@@ -1,0 +1,2 @@
+public class AbilityMoneyLv1 : Ability {
+}

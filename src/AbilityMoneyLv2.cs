@@ -1,0 +1,2 @@
+public class AbilityMoneyLv2 : Ability {
+}

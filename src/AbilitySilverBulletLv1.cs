@@ -1,0 +1,2 @@
+public class AbilitySilverBulletLv1 : Ability {
+}

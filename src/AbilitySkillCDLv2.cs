@@ -1,0 +1,6 @@
+public class AbilitySkillCDLv2 : AbilitySkillCDLv1 {
+
+  public AbilitySkillCDLv2() {
+    CDReducePercent = 0.2f;
+  }
+}

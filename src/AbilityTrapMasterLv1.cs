@@ -1,0 +1,2 @@
+public class AbilityTrapMasterLv1 : Ability {
+}

@@ -1,0 +1,2 @@
+public class AbilityTriCrossbowLv1 : Ability {
+}

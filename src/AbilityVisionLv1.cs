@@ -1,0 +1,2 @@
+public class AbilityVisionLv1 : Ability {
+}

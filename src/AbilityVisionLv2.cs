@@ -1,0 +1,2 @@
+public class AbilityVisionLv2 : Ability {
+}

@@ -1,0 +1,2 @@
+public class AbilityWaveRestoreLv1 : Ability {
+}

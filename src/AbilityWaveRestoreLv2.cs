@@ -1,0 +1,2 @@
+public class AbilityWaveRestoreLv2 : Ability {
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyBodyPart : MonoBehaviour {
+
+  public Enemy Owner;
+}

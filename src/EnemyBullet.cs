@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyBullet : MonoBehaviour {
+
+  public Enemy Owner;
+}

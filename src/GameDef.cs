@@ -1,0 +1,4 @@
+public class GameDef {
+
+  public enum EGamePlayMode { Arcade = 0, Mission };
+}

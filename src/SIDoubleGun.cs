@@ -1,0 +1,6 @@
+public class SIDoubleGun : SkillItem {
+
+  public override Skill GetSkill() {
+    return GamePlayCtrl.Instance.Player.SkillPackage.DoubleGun;
+  }
+}

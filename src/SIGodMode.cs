@@ -1,0 +1,6 @@
+public class SIGodMode : SkillItem {
+
+  public override Skill GetSkill() {
+    return GamePlayCtrl.Instance.Player.SkillPackage.GodMode;
+  }
+}

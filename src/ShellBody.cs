@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShellBody : MonoBehaviour {
+
+  public Enemy OwnerEnemy;
+}

@@ -1,0 +1,5 @@
+/* 技能物品, 装备在技能槽中 */
+public abstract class SkillItem {
+
+  public abstract Skill GetSkill();
+}

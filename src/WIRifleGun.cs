@@ -1,0 +1,6 @@
+public class WIRifleGun : WeaponItem {
+
+  public override Gun GetGun() {
+    return GamePlayCtrl.Instance.Player.GunPackage.Rifle;
+  }
+}
