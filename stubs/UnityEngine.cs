@@ -47,6 +47,7 @@ namespace UnityEngine {
     public Component AddComponent(Type type) { return Attach((Component)Activator.CreateInstance(type)); }
     public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
     public T GetComponent<T>() { return Components.OfType<T>().FirstOrDefault(); }
+    public Component GetComponent(Type type) { return Components.FirstOrDefault(type.IsInstanceOfType); }
 
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
       if (!includeInactive && !activeInHierarchy) return new T[0];
