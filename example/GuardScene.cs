@@ -150,7 +150,7 @@ public static class GuardScene {
       output.WriteLine("no " + typeName + " in the scene");
       return;
     }
-    foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == method)) {
+    foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == method)) {
       ParameterInfo[] ps = m.GetParameters();
       if (ps.Length < args.Length || ps.Skip(args.Length).Any(p => !p.IsOptional)) continue;
       object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();

@@ -255,7 +255,8 @@ public class MenuTests : SceneTest {
     Assert.Equal(new[] { "FreeAward", "Video" }, ADUtil.Instance.VideosShown);
     ADUtil.NoAdsPurchased = true;
     GameStatistic.SaveAddition(GameStatistic.EItem.PlayTimes, 20);
-    over.AdsAdaptExit();
+    over.AdsAdaptGoResearch();
     Assert.Equal(2, ADUtil.Instance.VideosShown.Count);
+    Assert.True(Open(Canvas.PanelResearch));
   }
 }
