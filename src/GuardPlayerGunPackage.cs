@@ -83,17 +83,21 @@ public class GuardPlayerGunPackage {
   protected float _gunAttUpPercent;
 
   /// <summary>
-  /// With Slot1 empty the selection is forced back to slot 0, so switching never lands on an empty
-  /// slot 1.
+  /// With one slot empty the selection is forced to the other slot, so switching never lands on an
+  /// empty slot while the other holds a gun.
   /// </summary>
   public void SwitchGun()
   {
-    if (Slot1 != null)
+    if (Slot0 != null && Slot1 != null)
     {
       if (_useSlot == 0)
         _useSlot = 1;
       else if (_useSlot == 1)
         _useSlot = 0;
+    }
+    else if (Slot1 != null)
+    {
+      _useSlot = 1;
     }
     else
     {

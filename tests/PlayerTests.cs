@@ -186,6 +186,9 @@ public class PlayerTests : SceneTest {
     Assert.Equal(-1, guns.FindGunSlotByItem(new WIRifleGun()));
     guns.TakeOffGun(rifle);
     Assert.True(guns.Slot0 == null && Player.CurrGun == null && guns.FindGunSlotByItem(rifle) == -1 && guns.GetFreeSlotIdx() == 0);
+    guns.Slot1 = guns.UziGun;
+    Run("GuardPlayer SwitchGun");
+    Assert.Same(guns.UziGun, Player.CurrGun);
     guns.AddAttUpPercent(0.1f);
     guns.AddAttUpPercent(0.2f);
     Assert.Equal(0.3f, guns.GetAttUpPercent(), 5);
