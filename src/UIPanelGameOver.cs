@@ -61,8 +61,9 @@ public class UIPanelGameOver : UIPanel {
 
             BtnMultiAward.GetComponent<Button>().onClick.AddListener(ADUtil.Instance.ShowMultiAwardVideoAD);
 
+            // OnEnable, which runs before Start, has already given the award: keep its button hidden.
             if (ADUtil.IsNoAdsPurchased()) {
-                ADUtil.Instance.ShowMultiAwardVideoAD();
+                BtnMultiAward.SetActive(false);
             }
 
 

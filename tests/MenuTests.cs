@@ -217,6 +217,17 @@ public class MenuTests : SceneTest {
   }
 
   [Fact]
+  public void GameOver_NoAdsPurchaseGivesTheAwardOnce() {
+    StartTutorial();
+    ADUtil.NoAdsPurchased = true;
+    GamePlayCtrl.Instance.ArcadeLevelMode.StarGotInRuntime = 300;
+    GameGlobalData.StarAmount = 100;
+    Run("GamePlayCtrl DoGameOver", "wait 0.1");
+    Assert.Equal(700, GameGlobalData.StarAmount);
+    Assert.False(Canvas.PanelGameOver.BtnMultiAward.activeSelf);
+  }
+
+  [Fact]
   public void GameOver_HardLevelBracketWavesAndTipByKiller() {
     ArcadeLevelModeCtrl arcade = GamePlayCtrl.Instance.ArcadeLevelMode;
     arcade.Difficulty = ArcadeLevelModeCtrl.EDifficulty.Hard;
