@@ -154,6 +154,9 @@ public class UIPanelGamePlay : UIPanel {
     protected override void OnDisable() {
         base.OnDisable();
 
+        // OnEnable starts the editor timer again.
+        CancelInvoke("UpdateTxtSec");
+
         // The instance can already be gone during teardown or scene unload.
         if(GamePlayCtrl.Instance != null) {
             GamePlayCtrl.Instance.PlayCtrlAble = false;
