@@ -98,7 +98,7 @@ public static class GuardScene {
         f.SetValue(owner, items);
       } else if (Referable(t)) {
         f.SetValue(owner, _sceneParts.FirstOrDefault(p => p.GetType() == t) ?? Make(t, host, f.Name));
-      } else if (t.IsClass && t.IsSerializable && !t.IsAbstract && t != typeof(string)) {
+      } else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && t != typeof(string)) {
         object package = Activator.CreateInstance(t);
         Wire(package, host);
         f.SetValue(owner, package);

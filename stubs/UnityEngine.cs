@@ -142,8 +142,6 @@ namespace UnityEngine {
       double theta = Math.Acos(dot) * t;
       return (na * (float)Math.Cos(theta) + ortho * (1f / ortho.magnitude) * (float)Math.Sin(theta)) * (ma + (mb - ma) * t);
     }
-
-    public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
   }
 
   public struct Quaternion {

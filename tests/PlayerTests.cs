@@ -50,8 +50,8 @@ public class PlayerTests : SceneTest {
     Vector3 shaken = Camera.main.transform.localPosition;
     Run("wait 0.25");
     Assert.Equal(vibrations + 2, Handheld.VibrateCount);
-    Assert.NotEqual(Vector3.zero.ToString(), shaken.ToString());
-    Assert.Equal(Vector3.zero.ToString(), Camera.main.transform.localPosition.ToString());
+    Assert.NotEqual(Vector3.zero, shaken);
+    Assert.Equal(Vector3.zero, Camera.main.transform.localPosition);
     Run("wait 1");
     Player.SkillPackage.UseSkillDirectly("GodMode");
     Player.OnHit(EnemyNamed("Boss002"), false);
