@@ -226,7 +226,7 @@ public class GuardPlayer : MonoBehaviour {
     Ability usingAutoProtect = AbilityPacakge.GetUsingAutoProtect();
     // AutoProtect blocks when a roll in [0,1] is at or below its percent, so 0.3 blocks about 30%
     // of hits. The cast assumes both levels can be treated as AbilityAutoProtectLv1.
-    if (usingAutoProtect != null && UnityEngine.Random.Range(0.0f, 1.0f) <= ((AbilityAutoProtectLv1)(object)usingAutoProtect).GetPercent()) {
+    if (usingAutoProtect != null && UnityEngine.Random.Range(0.0f, 1.0f) <= ((AbilityAutoProtectLv1)usingAutoProtect).GetPercent()) {
       isOnGodByAutoShield = true;
       AbilityPacakge.AutoProtectLv1.ShowShieldAnim();
     }
@@ -265,7 +265,7 @@ public class GuardPlayer : MonoBehaviour {
       SkillPackage.UseSkillDirectly("SelfProtect");
 
       /* 角色受击动画 */
-      DG.Tweening.ShortcutExtensions.DOShakePosition(Camera.main, 0.3f, 0.6f, 10, 90, true);
+      Camera.main.DOShakePosition(0.3f, 0.6f, 10, 90, true);
 
       /* 角色受击MissionMode新手引导 */
       if (GamePlayCtrl.Instance.GamePlayMode == GameDef.EGamePlayMode.Mission) {

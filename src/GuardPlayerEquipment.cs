@@ -53,8 +53,7 @@ public class GuardPlayerEquipment :MonoSingleton<GuardPlayerEquipment> {
 
     try
     {
-      string typeName = name;
-      object obj = System.Reflection.Assembly.GetExecutingAssembly().CreateInstance(typeName);
+      object obj = System.Reflection.Assembly.GetExecutingAssembly().CreateInstance(name);
 
       // A wrong type throws InvalidCastException, which the catch turns into null.
       return (WeaponItem)obj;
@@ -87,8 +86,7 @@ public class GuardPlayerEquipment :MonoSingleton<GuardPlayerEquipment> {
 
     try
     {
-      string typeName = name;
-      object obj = System.Reflection.Assembly.GetExecutingAssembly().CreateInstance(typeName);
+      object obj = System.Reflection.Assembly.GetExecutingAssembly().CreateInstance(name);
 
       return (SkillItem)obj;
     }

@@ -21,7 +21,7 @@ public class UIPanelCredit : UIPanel {
 
     protected ECloseToGo CloseToGo;
 
-    protected DG.Tweening.Tweener _playingTweener;
+    protected Tweener _playingTweener;
 
 
 

@@ -12,7 +12,7 @@ public class UIPanelMain : UIPanel {
 
     public void Start() {
         // Wider than 1.8:1, such as 19.5:9 phones, switches to the wide background.
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
 
         if(aspectRatio > 1.8f) {
             NormalBG.SetActive(false);
