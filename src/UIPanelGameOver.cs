@@ -42,8 +42,6 @@ public class UIPanelGameOver : UIPanel {
     public int AwardMulti;
 
 
-    private static Dictionary<string, int> lj;
-
     
     protected void Start() {
 
