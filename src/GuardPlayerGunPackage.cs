@@ -144,14 +144,14 @@ public class GuardPlayerGunPackage {
   /// </summary>
   public Gun GetBackpackGun()
   {
-    Gun currGun = null;
+    Gun backpackGun = null;
 
     if (_useSlot == 0)
-      currGun = Slot1;
+      backpackGun = Slot1;
     else if (_useSlot == 1)
-      currGun = Slot0;
+      backpackGun = Slot0;
 
-    return currGun;
+    return backpackGun;
   }
 
   public int GetFreeSlotIdx()

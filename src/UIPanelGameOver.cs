@@ -312,11 +312,11 @@ public class UIPanelGameOver : UIPanel {
 
     public void GenAwardMulti() {
         // Rolls 0 to 99: below 70 gives x2, 70 to 89 gives x3, and the rest gives x4.
-        int xorRan = RandomUtil.RandomIdx(100);
+        int roll = RandomUtil.RandomIdx(100);
 
-        if(xorRan < 70) {
+        if(roll < 70) {
             AwardMulti = 2;
-        } else if(xorRan >= 70 && xorRan < 90) {
+        } else if(roll >= 70 && roll < 90) {
             AwardMulti = 3;
         } else {
             AwardMulti = 4;
@@ -380,14 +380,14 @@ public class UIPanelGameOver : UIPanel {
     private void CheckPlayGameEndAds() {
         if (ADUtil.IsUsingAD() && !ADUtil.IsNoAdsPurchased()) {
 
-            int statAddition = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
+            int earlierPlays = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
             // Subtracts one so that the current session is not counted.
-            statAddition--;
+            earlierPlays--;
 
             bool NextTimeWillUseVideo = false;
             // After 5 plays, a long gap since the last reward video (1200) makes the game prefer a
             // reward video and skip the frequency schedule below.
-            if (statAddition > 5) {
+            if (earlierPlays > 5) {
 
                 if (ADUtil.Instance.IsAwardVideoNotHitForLong(1200)) {
 
@@ -410,24 +410,24 @@ public class UIPanelGameOver : UIPanel {
                     // The schedule gets more frequent with play count: every 4th play above 8,
                     // every 3rd from 15, every 2nd from 30, and every play from 40. For example,
                     // 24 qualifies because 24 % 3 == 0.
-                    if (statAddition >= 40) {
+                    if (earlierPlays >= 40) {
 
                         IsTimeToShow = true;
 
-                    } else if (statAddition >= 30) {
+                    } else if (earlierPlays >= 30) {
 
-                        if (statAddition % 2 == 0) {
+                        if (earlierPlays % 2 == 0) {
                             IsTimeToShow = true;
                         }
 
-                    } else if (statAddition >= 15) {
+                    } else if (earlierPlays >= 15) {
 
-                        if (statAddition % 3 == 0) {
+                        if (earlierPlays % 3 == 0) {
                             IsTimeToShow = true;
                         }
-                    } else if (statAddition > 8) {
+                    } else if (earlierPlays > 8) {
 
-                        if (statAddition % 4 == 0) {
+                        if (earlierPlays % 4 == 0) {
                             IsTimeToShow = true;
                         }
 

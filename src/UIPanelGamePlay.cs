@@ -231,21 +231,21 @@ public class UIPanelGamePlay : UIPanel {
 
 
     public void StopAllJoyStick() {
-        Joystick[] jso = this.GetComponentsInChildren<Joystick>();
+        Joystick[] joysticks = this.GetComponentsInChildren<Joystick>();
 
-        if (jso != null) {
-            for (int i = 0; i < jso.Length; i++) {
-                jso[i].IsCtrlAble = false;
+        if (joysticks != null) {
+            for (int i = 0; i < joysticks.Length; i++) {
+                joysticks[i].IsCtrlAble = false;
             }
         }
     }
 
     public void ResumeAllJoyStick() {
-        Joystick[] jso = this.GetComponentsInChildren<Joystick>();
+        Joystick[] joysticks = this.GetComponentsInChildren<Joystick>();
 
-        if (jso != null) {
-            for (int i = 0; i < jso.Length; i++) {
-                jso[i].IsCtrlAble = true;
+        if (joysticks != null) {
+            for (int i = 0; i < joysticks.Length; i++) {
+                joysticks[i].IsCtrlAble = true;
             }
         }
     }

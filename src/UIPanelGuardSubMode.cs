@@ -25,11 +25,11 @@ public class UIPanelGuardSubMode : UIPanel {
 
 
 
-            int statAddition = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
+            int earlierPlays = GameStatistic.GetStatNumber(GameStatistic.EItem.PlayTimes);
 
-            statAddition--;
+            earlierPlays--;
 
-            if (statAddition > 10) {
+            if (earlierPlays > 10) {
                 ADUtil.Instance.ShowBannerAD();
             }
 
