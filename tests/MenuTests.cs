@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/* jobs 1 to 7: the menus, the game start with its HUD, mission complete and game over */
+/* the menus, the game start with its HUD, mission complete and game over */
 public class MenuTests : SceneTest {
 
   private static bool Open(UIPanel panel) { return panel.gameObject.activeSelf; }

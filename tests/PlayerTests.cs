@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/* jobs 8 to 13: the player in combat, its light, equipment, packages, and the snake body */
+/* the player in combat, its light, equipment, packages, and the snake body */
 public class PlayerTests : SceneTest {
 
   public PlayerTests() {
